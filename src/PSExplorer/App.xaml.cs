@@ -1,0 +1,13 @@
+namespace PSExplorer
+{
+    using Microsoft.Win32;
+
+
+
+    /// <summary>
+    /// App.xaml interaction logic
+    /// </summary>
+    public partial class App
+    {
+    }
+}
