@@ -1,3 +1,5 @@
+[assembly: log4net.Config.XmlConfigurator]
+
 namespace PSExplorer
 {
     using Microsoft.Win32;
