@@ -148,8 +148,8 @@ namespace PSExplorer.Controllers
             if (System.Web.HttpContext.Current.Cache.Get("PSXML") == null)
             {
                 doc = new XmlDocument();
-                doc.Load(Server.MapPath(@"\App_Data\SystemCommands.xml"));
-                System.Web.HttpContext.Current.Cache.Insert("PSXML", doc, new CacheDependency(Server.MapPath(@"\App_Data\SystemCommands.xml")));
+                doc.Load(Server.MapPath("~/App_Data/SystemCommands.xml"));
+                System.Web.HttpContext.Current.Cache.Insert("PSXML", doc, new CacheDependency(Server.MapPath("~/App_Data/SystemCommands.xml")));
             }
             else
             {

@@ -1,0 +1,1 @@
+<%@ Application Inherits="PSExplorer.MvcApplication" Language="C#" %>
