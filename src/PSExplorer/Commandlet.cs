@@ -124,8 +124,8 @@ namespace PSExplorer
                     byte[] data = new byte[stream.Length];
                     stream.Seek(0, SeekOrigin.Begin);
                     stream.Read(data, 0, (int)stream.Length);
-                    ASCIIEncoding enc = new ASCIIEncoding();
-                    productXML = enc.GetString(data);
+                    UTF8Encoding enc = new UTF8Encoding();
+                    productXML = enc.GetString(data).TrimStart('\uFEFF');
                 }
 
                 return productXML;

@@ -45,7 +45,7 @@ namespace PSExplorer.Controllers
                 XmlNode childNode = null;
                 if (includeDetails)
                 {
-                    XmlNode node = doc.SelectSingleNode(".//cmd/name[text()=' " + strCommand + " ']");
+                    XmlNode node = doc.SelectNodes(".//cmd/name").Cast<XmlNode>().FirstOrDefault(name => name.InnerText == " " + strCommand + " ");
                     if (node != null)
                     {
                         node = node.ParentNode;
