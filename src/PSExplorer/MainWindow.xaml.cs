@@ -54,24 +54,24 @@ namespace PSExplorer
                     exAccord = new Expander();
                     exAccord.Expanded += new RoutedEventHandler((sen, er) =>
                     {
-                        Expander e1 = sen as Expander;
-                        Label l1 = e1.Header as Label;
+                        Expander expander = sen as Expander;
+                        Label header = expander.Header as Label;
 
-                        if (l1 != null)
+                        if (header != null)
                         {
-                            l1.Background = new SolidColorBrush(Colors.LightGray);
-                            l1.Foreground = new SolidColorBrush(Colors.Black);
+                            header.Background = new SolidColorBrush(Colors.LightGray);
+                            header.Foreground = new SolidColorBrush(Colors.Black);
                         }
                     });
                     exAccord.Collapsed += new RoutedEventHandler((sen, er) =>
                     {
-                        Expander e2 = sen as Expander;
-                        Label l2 = e2.Header as Label;
+                        Expander expander = sen as Expander;
+                        Label header = expander.Header as Label;
 
-                        if (l2 != null)
+                        if (header != null)
                         {
-                            l2.Background = null;
-                            l2.Foreground = new SolidColorBrush(Colors.LightGreen);
+                            header.Background = null;
+                            header.Foreground = new SolidColorBrush(Colors.LightGreen);
                         }
                     });
 
@@ -84,8 +84,8 @@ namespace PSExplorer
                             if (node != null)
                             {
                                 isPresent = true;
-                                string name1 = node.InnerText.Trim();
-                                exAccord.Name = name1.Substring(name1.IndexOf('-') + 1);
+                                string cmdletName = node.InnerText.Trim();
+                                exAccord.Name = cmdletName.Substring(cmdletName.IndexOf('-') + 1);
                                 exAccord.Header = new Label()
                                 {
                                     Content = node.InnerText.Trim(),
@@ -94,7 +94,7 @@ namespace PSExplorer
                                 StackPanel psSP = new StackPanel();
                                 psSP.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#EFEFFF"));
                                 Label lblCmdLetName = new Label();
-                                lblCmdLetName.Content = "Command Name:  " + name1;
+                                lblCmdLetName.Content = "Command Name:  " + cmdletName;
 
                                 node = childNode.SelectSingleNode(Constants.CmdLetNodeName_Synopsis);
                                 Label lblSynopsis = new Label();
@@ -162,11 +162,9 @@ namespace PSExplorer
 
         private XmlDocument LoadXml()
         {
-            XmlDocument doc = null;
-            doc = new XmlDocument();
+            XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            Uri uri1 = new Uri("XML/SystemCommands.xml", UriKind.Relative);
-            System.Windows.Resources.StreamResourceInfo info = Application.GetResourceStream(uri1);
+            System.Windows.Resources.StreamResourceInfo info = Application.GetResourceStream(new Uri("XML/SystemCommands.xml", UriKind.Relative));
             doc.Load(info.Stream);
             return doc;
         }
