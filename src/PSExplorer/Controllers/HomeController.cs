@@ -51,7 +51,7 @@ namespace PSExplorer.Controllers
                         node = node.ParentNode;
                         cmdLet = new Cmdlet();
                         cmdLet = GetBasicDetails(cmdLet, node);
-                        childNode = node.SelectSingleNode(".//examples");
+                        childNode = node.SelectSingleNode(Constants.CmdLetNodeName_Examples);
                         if (childNode != null && childNode.HasChildNodes)
                         {
                             cmdLet.Examples = new Examples();
@@ -60,19 +60,19 @@ namespace PSExplorer.Controllers
                             foreach (XmlNode example in examples)
                             {
                                 eg = new Example();
-                                eg.Title = example.SelectSingleNode(".//title").InnerText.Trim();
-                                eg.Code = Server.HtmlEncode(example.SelectSingleNode(".//Code").InnerText.Trim());
-                                eg.Remarks = example.SelectSingleNode(".//Remarks").InnerText.Trim();
+                                eg.Title = example.SelectSingleNode(Constants.CmdLetNodeName_Title).InnerText.Trim();
+                                eg.Code = Server.HtmlEncode(example.SelectSingleNode(Constants.CmdLetNodeName_Code).InnerText.Trim());
+                                eg.Remarks = example.SelectSingleNode(Constants.CmdLetNodeName_Remarks).InnerText.Trim();
                                 cmdLet.Examples.Add(eg);
                             }
                         }
-                        childNode = node.SelectSingleNode(".//description");
+                        childNode = node.SelectSingleNode(Constants.CmdLetNodeName_Description);
                         if (childNode != null)
                         {
                             cmdLet.Description = childNode.InnerText.Trim();
                         }
 
-                        childNode = node.SelectSingleNode(".//syntax");
+                        childNode = node.SelectSingleNode(Constants.CmdLetNodeName_Syntax);
                         if (childNode != null)
                         {
                             cmdLet.Syntax = Server.HtmlEncode(childNode.InnerText.Trim());
@@ -82,11 +82,11 @@ namespace PSExplorer.Controllers
                 }
                 else
                 {
-                    XmlNodeList commands = doc.SelectNodes("//cmd");
+                    XmlNodeList commands = doc.SelectNodes(Constants.CmdLetNodeName_Cmd);
 
                     foreach (XmlNode command in commands)
                     {
-                        if (command.HasChildNodes && command.SelectSingleNode(".//name").InnerText.ToLowerInvariant().Contains(strCommand.ToLowerInvariant()))
+                        if (command.HasChildNodes && command.SelectSingleNode(Constants.CmdLetNodeName_Name).InnerText.ToLowerInvariant().Contains(strCommand.ToLowerInvariant()))
                         {
                             cmdLet = new Cmdlet();
                             cmdLets.Add(GetBasicDetails(cmdLet, command));
@@ -119,8 +119,7 @@ namespace PSExplorer.Controllers
 
         private JsonResult GetJSONData(List<Cmdlet> commands)
         {
-            JsonResult jsonResult = Json(commands);
-            return jsonResult;
+            return Json(commands);
         }
 
         /// <summary>
@@ -128,13 +127,12 @@ namespace PSExplorer.Controllers
         /// </summary>
         private Cmdlet GetBasicDetails(Cmdlet cmdLet, XmlNode node)
         {
-            XmlNode child = null;
-            child = node.SelectSingleNode(".//name");
+            XmlNode child = node.SelectSingleNode(Constants.CmdLetNodeName_Name);
             if (child != null)
             {
                 cmdLet.Name = child.InnerText.Trim();
             }
-            child = node.SelectSingleNode(".//synopsis");
+            child = node.SelectSingleNode(Constants.CmdLetNodeName_Synopsis);
             if (child != null)
             {
                 cmdLet.Synopsis = Server.HtmlEncode(child.InnerText.Trim());
